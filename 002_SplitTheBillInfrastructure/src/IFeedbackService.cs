@@ -1,0 +1,7 @@
+namespace SplitTheBill.Infrastructure
+{
+    public interface IFeedbackService
+    {
+        void ShowFeedbackView();
+    }
+}

@@ -1,0 +1,6 @@
+namespace SplitTheBill.Infrastructure.Speech
+{
+    public partial class TextToCommandConverter : ITextToCommandConverter
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace SplitTheBill.Carousel.Checks {
+
+    public partial class EditCheckPage {
+    }
+}

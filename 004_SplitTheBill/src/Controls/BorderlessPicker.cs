@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace SplitTheBill.Controls
+{
+	public class BorderlessPicker : Picker
+	{
+		/// <summary>
+		/// Plain properties, not bindable; bindings will not update them.
+		/// </summary>
+		public double RenderFontSize { get; set; } = 14;
+
+		public TextAlignment HorizontalTextAlignment { get; set; } = TextAlignment.Center;
+	}
+}
