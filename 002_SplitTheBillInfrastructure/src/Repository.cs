@@ -1,5 +1,4 @@
 using SplitTheBill.Domain.Interfaces;
-using SplitTheBill.Domain.Services;
 
 namespace SplitTheBill.Infrastructure
 {

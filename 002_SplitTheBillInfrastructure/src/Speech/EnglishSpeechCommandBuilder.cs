@@ -293,9 +293,9 @@ namespace SplitTheBill.Infrastructure.Speech
                 return defaultValue;
             }
 
-            // Only a decimal point is allowed; no thousands separator or sign, so "1,5" falls back
-            // to the default.
-            if (double.TryParse(countText.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var count))
+            // Only a decimal point and surrounding spaces are allowed; no thousands separator or
+            // sign, so "1,5" falls back to the default.
+            if (double.TryParse(countText.Value.Trim(), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var count))
             {
                 return count;
             }
@@ -347,6 +347,9 @@ namespace SplitTheBill.Infrastructure.Speech
             }
             var resultText = string.Join(" ", words);
 
+            // "2 and 0.5" is folded into "2.5" before number joining would read it as "2.0".
+            resultText = resultText.Replace(" with 0.", ".");
+            resultText = resultText.Replace(" and 0.", ".");
             resultText = ReplaceWordsToDigits(resultText);
 
             var sharedString = resultText;
@@ -369,8 +372,6 @@ namespace SplitTheBill.Infrastructure.Speech
                     restString = resultText.Substring(forIndex);
                 }
             }
-            sharedString = sharedString.Replace(" with 0.", ".");
-            sharedString = sharedString.Replace(" and 0.", ".");
             // After number joining, a remaining " and " is read as a decimal separator, so "bread
             // and butter" before the sharing part becomes "bread.butter".
             sharedString = sharedString.Replace(" and ", ".");

@@ -3,13 +3,13 @@ using System.Linq;
 
 namespace SplitTheBill.Infrastructure.Speech
 {
-    public class LevenshteinAlgorithm
+    public static class LevenshteinAlgorithm
     {
         /// <summary>
         /// Returns 1000 as a "no match" score unless the first three letters agree ignoring case;
         /// names shorter than three letters must match in full.
         /// </summary>
-        public static int LevenshteinDistanceExtended(string string1, string string2)
+        public static int LevenshteinDistanceExtended(this string string1, string string2)
         {
             var words1FirstLetters = (new string(string1.Take(3).ToArray())).ToLower();
             var words2FirstLetters = (new string(string2.Take(3).ToArray())).ToLower();

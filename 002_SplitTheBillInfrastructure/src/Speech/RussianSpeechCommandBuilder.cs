@@ -272,9 +272,9 @@ namespace SplitTheBill.Infrastructure.Speech
         private static double ParseDigitOrDefault(Group countText, double defaultValue = 1)
         {
             if (!countText.Success) return defaultValue;
-            // Only digits and a dot are accepted; a sign, thousands separator or comma fails and
-            // the default is returned.
-            if (Double.TryParse(countText.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture,
+            // Only digits, a dot and surrounding spaces are accepted; a sign, thousands separator
+            // or comma fails and the default is returned.
+            if (Double.TryParse(countText.Value.Trim(), NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture,
                 out var result))
                 return result;
 

@@ -1,6 +1,6 @@
 namespace SplitTheBill.Infrastructure.Speech
 {
-    public partial class TextToCommandConverter : ITextToCommandConverter
+    public partial class TextToCommandConverter
     {
     }
 }

@@ -76,11 +76,13 @@ namespace SplitTheBill.Infrastructure.Validation
         private void OnPaymentRemoved(IPersonCheckPaymentInfo paymentInfo)
         {
             RemovePaymentInfo(paymentInfo);
+            InvalidateAsync();
         }
 
         private void OnPaymentAdded(IPersonCheckPaymentInfo paymentInfo)
         {
             AddPaymentInfo(paymentInfo);
+            InvalidateAsync();
         }
 
         private void OnPaymentUpdated(IUpdatable paymentInfo)

@@ -84,6 +84,7 @@ namespace SplitTheBill.Infrastructure.Validation
             // dropped and rebuilt from the current list instead of patched.
             DisposePositions();
             CreatePositionErrors();
+            InvalidateAsync();
         }
 
         private void DisposePositions()

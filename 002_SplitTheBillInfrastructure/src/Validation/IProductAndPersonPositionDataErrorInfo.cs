@@ -1,0 +1,6 @@
+namespace SplitTheBill.Infrastructure.Validation
+{
+    public interface IProductAndPersonPositionDataErrorInfo : IDataErrorInfo
+    {
+    }
+}
