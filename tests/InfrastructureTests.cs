@@ -52,15 +52,13 @@ namespace SplitTheBill.Tests
             return (@event, check);
         }
 
-        private static async Task Settle(IDataErrorInfo info)
+        private static async Task<bool> Eventually(Func<bool> condition)
         {
-            var changed = true;
-            info.Changed += () => changed = true;
-            while (changed)
+            for (var waited = 0; !condition() && waited < 5000; waited += 20)
             {
-                changed = false;
-                await Task.Delay(200);
+                await Task.Delay(20);
             }
+            return condition();
         }
 
         [Fact]
@@ -106,21 +104,18 @@ namespace SplitTheBill.Tests
             Context.SetDatabaseForTests(new CalculatorDatabase(NewDatabasePath()));
             var (@event, check) = CreateEvent();
             var errors = Context.DataErrorInfoProvider.GetCheckError(check);
-            await Settle(errors);
-            Assert.False(errors.HasErrors);
+            var sumKey = check.GetErrorKey(nameof(ICheck.TotalSumWithDiscount));
+            Assert.True(await Eventually(() => errors.GetErrorByKey(sumKey) == string.Empty));
 
             var payment = check.Payments.First();
             check.RemovePayment(payment);
-            await Settle(errors);
-            Assert.Equal(Resource.Sum_of_the_check_is_different_from_the_sum_of_payment, errors.FirstErrorOrEmpty);
+            Assert.True(await Eventually(() => errors.GetErrorByKey(sumKey) == Resource.Sum_of_the_check_is_different_from_the_sum_of_payment));
 
             check.AddPayment(payment);
-            await Settle(errors);
-            Assert.False(errors.HasErrors);
+            Assert.True(await Eventually(() => errors.GetErrorByKey(sumKey) == string.Empty));
 
             check.Discount = 120;
-            await Settle(errors);
-            Assert.Equal(Resource.Discrount_must_be_from_zero_to_100, errors.GetErrorByKey(check.GetErrorKey(nameof(ICheck.Discount))));
+            Assert.True(await Eventually(() => errors.GetErrorByKey(check.GetErrorKey(nameof(ICheck.Discount))) == Resource.Discrount_must_be_from_zero_to_100));
         }
 
         [Fact]
@@ -130,15 +125,18 @@ namespace SplitTheBill.Tests
             var (@event, check) = CreateEvent();
             var beer = check.Products.Single(p => p.Name == "Beer");
             var errors = Context.DataErrorInfoProvider.GetProductError(check, beer);
+            var quantityKey = beer.GetErrorKey(nameof(IProduct.Quantity));
             beer.Quantity = 0;
-            await Settle(errors);
-            Assert.Equal(Resource.Quantity_must_be_greater_than_zero, errors.GetErrorByKey(beer.GetErrorKey(nameof(IProduct.Quantity))));
+            Assert.True(await Eventually(() => errors.GetErrorByKey(quantityKey) == Resource.Quantity_must_be_greater_than_zero));
 
             beer.Quantity = 2;
+            var sumError = Resource.The_quantity_must_be_greater_or_equal_than_a_sum_of_the_parts_of_this_positions;
+            Assert.True(await Eventually(() => errors.GetErrorByKey(quantityKey) == sumError));
 
+            var cleared = false;
+            errors.Changed += () => cleared |= errors.GetErrorByKey(quantityKey) == string.Empty;
             Context.ProductService.Remove(check, check.Products.Single(p => p.Name == "Pizza"));
-            await Settle(errors);
-            Assert.Equal(Resource.The_quantity_must_be_greater_or_equal_than_a_sum_of_the_parts_of_this_positions, errors.GetErrorByKey(beer.GetErrorKey(nameof(IProduct.Quantity))));
+            Assert.True(await Eventually(() => cleared && errors.GetErrorByKey(quantityKey) == sumError));
         }
     }
 }

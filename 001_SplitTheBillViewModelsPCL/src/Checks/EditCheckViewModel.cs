@@ -153,6 +153,7 @@ namespace SplitTheBill.ViewModels.PCL.Checks
 			RaisePropertyChangedEvent(nameof(HasDiscount));
 			RaisePropertyChangedEvent(nameof(Discount));
 			RaisePropertyChangedEvent(nameof(TotalSumWithDiscount));
+			IsWhoPaidButtonVisible = HasPaymentsOrProducts();
 		}
 
 		public Guid Guid => _check.Guid;

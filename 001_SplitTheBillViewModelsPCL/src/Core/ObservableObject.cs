@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace SplitTheBill.ViewModels.PCL.Core
 {
@@ -7,7 +8,7 @@ namespace SplitTheBill.ViewModels.PCL.Core
     /// </summary>
     public abstract class ObservableObject: INotifyPropertyChanged
     {
-        protected void RaisePropertyChangedEvent(string propertyName)
+        protected void RaisePropertyChangedEvent([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
@@ -18,7 +19,7 @@ namespace SplitTheBill.ViewModels.PCL.Core
             RaisePropertyChangedEvent(string.Empty);
         }
 
-        protected void SetProperty<T>(ref T field, T value, string propertyName)
+        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             // Uses object.Equals, so values of the same value type are compared by value and no
             // event is raised.

@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using SplitTheBill.Domain.Interfaces;
 using SplitTheBill.ViewModels.Navigation;
 using SplitTheBill.ViewModels.PCL.Checks.Products;
@@ -44,6 +46,24 @@ namespace SplitTheBill.ViewModels.PCL.Demo
         {
             get => _product.Quantity;
             set { }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// A demo is never saved: saving and closing both just close the page.
+        /// </summary>
+        public bool IsCreating => false;
+        public ICommand CloseCommand { get; } = new Xamarin.Forms.Command(async () => await NavigationService.Instance.PopAsync());
+        public ICommand SaveCommand => CloseCommand;
+        public bool IsForceSave => false;
+
+        public void SetForceSaveIfNeeded()
+        {
+        }
+
+        public void OnClosePage()
+        {
         }
 
         public IProduct GetModel()

@@ -32,7 +32,7 @@ namespace SplitTheBill.ViewModels.PCL.Demo
             });
 
         /// <summary>
-        /// Nuts costing 5: only Alex shares equally, the other two take 0, so one person pays the
+        /// Nuts costing 5: only Bob shares equally, the other two take 0, so one person pays the
         /// whole 5.
         /// </summary>
         public static IDemoViewModel OneManUseProductViewModel => new DemoViewModel(
@@ -42,9 +42,9 @@ namespace SplitTheBill.ViewModels.PCL.Demo
                 new Product() { Name = Resource.Nuts, Quantity = 1, Price = 5 },
                 new[]
                 {
-                    new DemoPersonPositionViewModel(Resource.Alex, Resource.Nuts) { IsSharingEqually = true },
+                    new DemoPersonPositionViewModel(Resource.Alex, Resource.Nuts) { Quantity = 0, IsSharingEqually = false },
                     new DemoPersonPositionViewModel(Resource.Jhon, Resource.Nuts) { Quantity = 0, IsSharingEqually = false },
-                    new DemoPersonPositionViewModel(Resource.Bob, Resource.Nuts) { Quantity = 0, IsSharingEqually = false }
+                    new DemoPersonPositionViewModel(Resource.Bob, Resource.Nuts) { IsSharingEqually = true }
                 }));
 
         /// <summary>

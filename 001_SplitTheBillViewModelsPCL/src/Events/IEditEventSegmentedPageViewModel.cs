@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using SplitTheBill.ViewModels.Navigation;
 using SplitTheBill.ViewModels.PCL.Carousel;
 using SplitTheBill.ViewModels.PCL.Carousel.Checks;
 using SplitTheBill.ViewModels.PCL.Carousel.Event;
@@ -10,7 +11,7 @@ namespace SplitTheBill.ViewModels.PCL.Events
     /// <summary>
     /// Editor for an event, split into pages for the event, persons, checks and results.
     /// </summary>
-    public interface IEditEventSegmentedPageViewModel : IDisposable
+    public interface IEditEventSegmentedPageViewModel : IViewModel, IDisposable
     {
         IEventCarouselItemViewModel EventCarouselItemViewModel { get; }
         IPersonsCarouselItemViewModel PersonsCarouselItemViewModel { get; }

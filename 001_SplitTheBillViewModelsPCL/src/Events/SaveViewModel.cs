@@ -50,15 +50,16 @@ namespace SplitTheBill.ViewModels.PCL.Events
                 {
                     switch (await NeedSafeChanges())
                     {
-                        // Answering No keeps the page open; Cancel is the answer that discards.
-                        case AlertDialogResult.No:
+                        // Cancel keeps the page open, so leaving it later saves implicitly again.
+                        case AlertDialogResult.Cancel:
+                            _isAlreadySavedOrClosed = false;
                             return;
 
                         case AlertDialogResult.Yes:
                             InternalSave();
                             break;
 
-                        case AlertDialogResult.Cancel:
+                        case AlertDialogResult.No:
                             OnDeleteChangesCommand();
                             break;
 

@@ -11,6 +11,8 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 	/// </summary>
 	public class VoiceCommandHelpViewModel : ObservableObject, IVoiceCommandHelpViewModel
 	{
+		private readonly INavigationService _navigationService;
+
 		public VoiceCommandHelpViewModel(INavigationService navigationService)
 		{
 			_navigationService = navigationService;

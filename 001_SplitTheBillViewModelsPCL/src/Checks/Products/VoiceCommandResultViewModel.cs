@@ -102,19 +102,19 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 		{
 			// With no persons named, the product is always shared equally among everyone, whatever
 			// ShareType the builder reports.
-			switch (_speechCommandBuilder.SharePersons.Count == 0 ? ShareType.AllEqually : _speechCommandBuilder.ShareType)
+			switch (_speechCommandBuilder.SharePersons.Count == 0 ? ShareType.ForAll : _speechCommandBuilder.ShareType)
 			{
-				case ShareType.AllEqually:
+				case ShareType.ForAll:
 					SetShareForAll(product, true);
 					break;
 				// All persons share except the named ones, whose positions are then switched off.
-				case ShareType.AllNotEqually:
+				case ShareType.Except:
 					SetShareForAll(product, true);
 					SetShareForPersons(product, false);
 					break;
 				// Only the named persons share: everyone is switched off first, then the named
 				// persons are switched back on.
-				case ShareType.PersonsEqually:
+				case ShareType.OnlyFor:
 					SetShareForAll(product, false);
 					SetShareForPersons(product, true);
 					break;
