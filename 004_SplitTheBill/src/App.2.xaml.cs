@@ -12,13 +12,6 @@ namespace SplitTheBill
     {
         /// <summary>
         /// Builds every app-wide colour, style and page template before any page can look them up.
-        /// </summary>
-        public App()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// Keys must stay unique; adding a key twice makes ResourceDictionary.Add throw.
         /// </summary>
         private void InitializeComponent()
@@ -280,8 +273,6 @@ namespace SplitTheBill
                     new Setter { Property = VisualElement.IsVisibleProperty, Value = false }
                 }
             });
-
-            resources.Add("FirstDesignPageLayoutTemplate", new ControlTemplate(LoadFirstDesignPageLayout));
 
             var secondDesignPageLayoutTemplate = new ControlTemplate(LoadSecondDesignPageLayout);
             resources.Add("SecondDesignPageLayoutTemplate", secondDesignPageLayoutTemplate);

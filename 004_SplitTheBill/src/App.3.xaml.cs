@@ -8,25 +8,11 @@ namespace SplitTheBill
     using System.Globalization;
     using Domain;
     using Infrastructure;
-    using Interfaces;
     using LocalizedStrings;
     using Resource = LocalizedStrings.Resource;
 
     public partial class App : Application
     {
-        public App()
-        {
-            // Runs before InitializeComponent and before the demo data, so both the layout and the
-            // demo product names read localized strings in the current culture.
-            this.CheckCultureInfo();
-
-            this.InitializeComponent();
-            
-            Demos.CreateDemoEvents();
-            var page = Container.Instance.GetMainPageInstance();
-            this.MainPage = page;
-        }
-
         private void CheckCultureInfo()
         {
             Resource.Culture = CultureInfo.CurrentCulture; // set culture for localized strings

@@ -6,13 +6,17 @@ using SplitTheBill.Controls;
 using System.Linq;
 using SplitTheBill.Converters;
 using SplitTheBill.Infrastructure;
-using LE = SplitTheBill.LocalizedStrings.LocalizedEnums;
 using SplitTheBill.ViewModels.PCL;
 
 namespace SplitTheBill
 {
     public partial class App : Application
     {
+        private static object LoadSecondDesignPageLayout()
+        {
+            return new AppTemplateLoader().LoadDataTemplate();
+        }
+
         private sealed partial class AppTemplateLoader
         {
             /// <summary>

@@ -1,6 +1,4 @@
 using SplitTheBill.Carousel.Checks;
-using SplitTheBill.Domain.Model;
-using SplitTheBill.Domain.Service;
 using SplitTheBill.Infrastructure;
 using SplitTheBill.ViewModels.Navigation;
 using SplitTheBill.ViewModels.PCL;
@@ -11,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill
 {
-	[XamlFilePath("App.xaml")]
 	public partial class App : Application
 	{
 		public static int ScreenHeight { get; set; }

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill
 {
-    [XamlFilePath("SettingsPage.xaml")]
     public partial class SettingsPage : BaseContentPage<SettingsViewModel>
     {
         public SettingsPage()

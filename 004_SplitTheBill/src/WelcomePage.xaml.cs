@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill
 {
-	[XamlFilePath("WelcomePage.xaml")]
 	public partial class WelcomePage : BaseContentPage<WelcomeViewModel>
 	{
 	    /// <summary>

@@ -7,6 +7,41 @@ namespace SplitTheBill.Carousel {
 
 	public partial class PersonResultPage : Controls.BaseContentPage<ViewModels.PCL.Events.Calculated.PersonResultViewModel> {
 
+		private PersonResultPage xPersonResultPage;
+		private ListView PositionsListView;
+		private ListView FromTransfersListView;
+
+		/// <summary>
+		/// A position row: the product name over its calculation expression.
+		/// </summary>
+		private sealed class PositionsTemplate {
+			internal object[] parentValues;
+			internal PersonResultPage root;
+
+			internal object LoadDataTemplate() {
+				var grid = new Grid { Margin = new Thickness(10.0, 5.0, 20.0, 5.0) };
+				var name = new Label { Style = root.FindStyle("PrimaryListViewLabelStyle") };
+				name.SetBinding(Label.TextProperty, new Binding("ProductName"));
+				grid.Children.Add(name, 0, 0);
+				var expression = new Label { HorizontalOptions = LayoutOptions.End, Style = root.FindStyle("PrimaryListViewLabelStyle") };
+				expression.SetBinding(Label.TextProperty, new Binding("CalculationExpression"));
+				grid.Children.Add(expression, 0, 1);
+				return new Controls.ExtendedViewCell { Height = 60, View = grid };
+			}
+		}
+
+		/// <summary>
+		/// A transfer row, built by CreateResultCell.
+		/// </summary>
+		private sealed class TransfersTemplate {
+			internal object[] parentValues;
+			internal PersonResultPage root;
+
+			internal object LoadDataTemplate() {
+				return root.CreateResultCell();
+			}
+		}
+
 		/// <summary>
 		/// Design-time view model is set here; the runtime binding context replaces it.
 		/// </summary>

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill.Carousel
 {
-    [XamlFilePath("Carousel\\PersonResultPage.xaml")]
     public partial class PersonResultPage : BaseContentPage<PersonResultViewModel>
     {
         public PersonResultPage()

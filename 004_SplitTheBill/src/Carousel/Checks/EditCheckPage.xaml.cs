@@ -22,6 +22,7 @@ namespace SplitTheBill.Carousel.Checks
 		public EditCheckPage ()
 		{
             InitializeComponent ();
+            ProductsListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 
 		    VoiceRecordHandler = VoiceRecordHandlerFactory.Create(xMicButton, () => ViewModel?.VoiceViewModel);
 

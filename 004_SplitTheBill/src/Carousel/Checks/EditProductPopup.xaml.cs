@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill.Carousel.Checks
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditProductPopup : ContentView, IPopup
     {
-        public EditProductPopup()
-        {
-            InitializeComponent();
-        }
-
 
         #region Event handlers
 

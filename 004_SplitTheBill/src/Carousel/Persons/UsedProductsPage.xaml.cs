@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SplitTheBill.Carousel.Persons
 {
-    [XamlFilePath("Carousel\\Persons\\UsedProductsPage.xaml")]
     public partial class UsedProductsPage : BaseContentPage<UsedProductsViewModel>
     {
         /// <summary>

@@ -13,6 +13,12 @@ namespace SplitTheBill.Carousel.Checks.Products
     public partial class EditProductPage : BaseContentPage<IEditProductViewModel>
     {
         [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private EditProductPage xEditProductPage;
+
+        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private ListView PositionsListView;
+
+        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent()
         {
             var scrollView = new ScrollView();

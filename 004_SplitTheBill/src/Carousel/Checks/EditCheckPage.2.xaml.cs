@@ -1,5 +1,0 @@
-namespace SplitTheBill.Carousel.Checks {
-
-    public partial class EditCheckPage {
-    }
-}

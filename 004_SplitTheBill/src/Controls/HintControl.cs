@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace SplitTheBill.Controls
+{
+	/// <summary>
+	/// A hint text shown over the page.
+	/// </summary>
+	public class HintControl : Label
+	{
+	}
+}
