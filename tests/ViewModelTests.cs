@@ -36,7 +36,7 @@ namespace SplitTheBill.Tests
 
         public ViewModelTests()
         {
-            Forms.Init(new Android.Content.Context(), null);
+            Forms.Init(new global::Android.Content.Context(), null);
             var folder = Path.Combine(Path.GetTempPath(), "stb-" + Guid.NewGuid());
             Directory.CreateDirectory(folder);
             ApplicationContext.Instance.SetDatabaseForTests(new CalculatorDatabase(Path.Combine(folder, "local.db")));

@@ -6,6 +6,8 @@ namespace SplitTheBill.Android {
 		
 		public partial class Styleable {
 
+			public static int[] ActionBar, ActionBarLayout, ActionMenuItemView, ActionMenuView, ActionMode, ActivityChooserView, AdsAttrs, AlertDialog, AnimatedStateListDrawableCompat, AnimatedStateListDrawableItem, AnimatedStateListDrawableTransition, AppBarLayout, AppBarLayoutStates, AppBarLayout_Layout, AppCompatImageView, AppCompatSeekBar, AppCompatTextHelper, AppCompatTextView, AppCompatTheme, BottomAppBar, BottomNavigationView, BottomSheetBehavior_Layout, ButtonBarLayout, CardView, Chip, ChipGroup, CollapsingToolbarLayout, CollapsingToolbarLayout_Layout, ColorStateListItem, CompoundButton, CoordinatorLayout, CoordinatorLayout_Layout, DesignTheme, DrawerArrowToggle, DrawerLayout, FloatingActionButton, FloatingActionButton_Behavior_Layout, FlowLayout, FontFamily, FontFamilyFont, ForegroundLinearLayout, Fragment, FragmentContainerView, GradientColor, GradientColorItem, ItemsViewRendererTheme, LinearLayoutCompat, LinearLayoutCompat_Layout, ListPopupWindow, MaterialButton, MaterialCardView, MaterialComponentsTheme, MediaRouteButton, MenuGroup, MenuItem, MenuView, NavigationView, PopupWindow, PopupWindowBackgroundState, RecycleListView, RecyclerView, ScrimInsetsFrameLayout, ScrollingViewBehavior_Layout, ScrollViewRendererTheme, SearchView, Snackbar, SnackbarLayout, Spinner, StateListDrawable, StateListDrawableItem, SwitchCompat, TabItem, TabLayout, TextAppearance, TextInputLayout, ThemeEnforcement, Toolbar, View, ViewBackgroundHelper, ViewStubCompat;
+
 			static Styleable() {
 				ActionBar = new int[] {
 							2130903092,
@@ -807,6 +809,66 @@ namespace SplitTheBill.Android {
 			}
 			
 			private Styleable() {
+			}
+		}
+		
+		public class Animation {
+			
+			// aapt resource value: 0x7f010000
+			public const int abc_fade_in = 2130771968;
+			
+			// aapt resource value: 0x7f010001
+			public const int abc_fade_in_from_top = 2130771969;
+			
+			// aapt resource value: 0x7f010002
+			public const int abc_fade_out = 2130771970;
+			
+			// aapt resource value: 0x7f010003
+			public const int abc_fade_out_from_top = 2130771971;
+			
+			// aapt resource value: 0x7f010004
+			public const int abc_grow_fade_in_from_bottom = 2130771972;
+			
+			// aapt resource value: 0x7f010005
+			public const int abc_popup_enter = 2130771973;
+			
+			// aapt resource value: 0x7f010006
+			public const int abc_popup_exit = 2130771974;
+			
+			// aapt resource value: 0x7f010007
+			public const int abc_shrink_fade_out_from_bottom = 2130771975;
+			
+			// aapt resource value: 0x7f010008
+			public const int abc_slide_down = 2130771976;
+			
+			// aapt resource value: 0x7f010009
+			public const int abc_slide_in_left = 2130771977;
+			
+			// aapt resource value: 0x7f01000a
+			public const int abc_slide_in_right = 2130771978;
+			
+			// aapt resource value: 0x7f01000b
+			public const int abc_slide_in_top = 2130771979;
+			
+			// aapt resource value: 0x7f01000c
+			public const int abc_slide_out_left = 2130771980;
+			
+			// aapt resource value: 0x7f01000d
+			public const int abc_slide_out_right = 2130771981;
+			
+			private Animation() {
+			}
+		}
+		
+		public class Layout {
+			
+			// aapt resource value: 0x7f0b0000
+			public const int Tabbar = 2131427328;
+			
+			// aapt resource value: 0x7f0b0001
+			public const int Toolbar = 2131427329;
+			
+			private Layout() {
 			}
 		}
 		

@@ -12,6 +12,11 @@ namespace Android.OS
 
         public static Looper MainLooper { get; } = new Looper();
 
+        /// <summary>
+        /// Raised on the main thread each time the queue has run empty.
+        /// </summary>
+        public event Action Idle;
+
         public Thread Thread { get; private set; }
 
         public bool IsCurrentThread => Thread.CurrentThread == Thread;
@@ -44,6 +49,11 @@ namespace Android.OS
                 {
                     action();
                     quietRounds = 0;
+                    continue;
+                }
+                Idle?.Invoke();
+                if (!_queue.IsEmpty)
+                {
                     continue;
                 }
                 Thread.Sleep(20);

@@ -50,11 +50,11 @@ namespace SplitTheBill.Android.Renderers
         {
             switch (alignment)
             {
-                case TextAlignment.Start:
+                case Xamarin.Forms.TextAlignment.Start:
                     return GravityFlags.Left;
-                case TextAlignment.Center:
+                case Xamarin.Forms.TextAlignment.Center:
                     return GravityFlags.CenterHorizontal;
-                case TextAlignment.End:
+                case Xamarin.Forms.TextAlignment.End:
                     return GravityFlags.Right;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(alignment), alignment, null);

@@ -5,6 +5,7 @@ using SplitTheBill.Android.Renderers;
 using SplitTheBill.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Color = Xamarin.Forms.Color;
 
 #pragma warning disable 1998
 

@@ -17,10 +17,9 @@ namespace SplitTheBill.Views.EditEvent
         {
             base.OnAppearing();
 
-            // Results are recalculated on every appearance, but only while the results list is
-            // visible, so edits made elsewhere reach the amounts owed without computing a hidden
-            // list.
-            if (BindingContext is EditEventSegmentedPageViewModel viewModel && viewModel.ResultsCarouselItemViewModel.IsResultsListViewVisible)
+            // Results are recalculated on every appearance, so edits made elsewhere reach the
+            // amounts owed, and results that started empty appear once there is something to show.
+            if (BindingContext is EditEventSegmentedPageViewModel viewModel)
             {
                 viewModel.ResultsCarouselItemViewModel.Recalculate();
             }
