@@ -3,17 +3,17 @@ using System.IO;
 using System.Linq;
 using Android.App;
 using Android.OS;
+using AndroidHost;
 using SplitTheBill.Android;
 using SplitTheBill.Infrastructure;
-using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
-using Application = Xamarin.Forms.Application;
+using SplitTheBill.Domain.Interfaces;
 using Xunit;
 
 namespace SplitTheBill.Tests
 {
     /// <summary>
-    /// Starts the app as the device does, in a new data folder, and acts through its pages.
+    /// Starts the app as the device does, in a new data folder, and acts on its screen as the host
+    /// program does.
     /// </summary>
     public class AppTests
     {
@@ -26,24 +26,102 @@ namespace SplitTheBill.Tests
             return folder;
         }
 
-        internal static Page Screen => FormsAppCompatActivity.VisiblePage(Application.Current);
-
-        internal static void Run(Action action)
+        /// <summary>
+        /// A first launch, past the welcome page, with extended mode on.
+        /// </summary>
+        internal static void LaunchHome()
         {
-            action();
+            Launch();
+            Tap("<Got it>");
+            ApplicationContext.Instance.SettingsService.Settings.IsExtendedApplicationMode = true;
+        }
+
+        internal static Screen Screen => Screen.Read();
+
+        internal static bool Shows(string text) => Screen.Lines.Any(line => line.Contains(text));
+
+        internal static IEvent Event(string name) => ApplicationContext.Instance.DatabaseContext.EventRepository.Items.Single(e => e.Name == name);
+
+        internal static void Act(string text, string argument = null)
+        {
+            var screen = Screen;
+            var number = screen.Find(text);
+            Assert.True(number > 0, $"'{text}' is not on the screen:\n{screen}");
+            screen.Act(number, argument);
+            Looper.MainLooper.RunUntilQuiet();
+        }
+
+        internal static void Tap(string text) => Act(text);
+
+        internal static void Type(string text, string value) => Act(text, value);
+
+        internal static void Back()
+        {
+            Launcher.Back();
+            Looper.MainLooper.RunUntilQuiet();
+        }
+
+        internal static void Say(string text)
+        {
+            Launcher.Say(text);
             Looper.MainLooper.RunUntilQuiet();
         }
 
         [Fact]
-        public void FirstLaunchShowsWelcomeAndDemosThenHomeOnTheNextLaunch()
+        public void FirstLaunchShowsWelcomeAndDemosThenHomeWithTheStoredEvents()
         {
             var folder = Launch();
-            Assert.IsType<WelcomePage>(Screen);
-            Assert.NotEmpty(ApplicationContext.Instance.DatabaseContext.EventRepository.Items);
+            Assert.True(Shows("WelcomePage"));
+            Assert.True(Shows("row: A product for everyone"));
 
             Launch(folder);
-            Assert.IsType<HomePage>(Screen);
-            Assert.Equal("Picnic at rock", ApplicationContext.Instance.DatabaseContext.EventRepository.Items.Single().Name);
+            Assert.True(Shows("HomePage"));
+            Assert.True(Shows("row: Picnic at rock"));
+        }
+
+        [Fact]
+        public void HomeAddsOpensAndDeletesEventsNewestFirst()
+        {
+            LaunchHome();
+            Tap("add.png");
+            Assert.True(Shows("AddPeopleStep"));
+            Type("Name: ", "Ann");
+            Tap("<Next>");
+            Tap("<Back>");
+            Tap("<Back>");
+            Tap("<Yes>");
+            Assert.True(Shows("HomePage"), Screen.ToString());
+            Assert.True(Screen.Find("row: New event") < Screen.Find("row: Picnic at rock"));
+
+            Tap("row: Picnic at rock");
+            Assert.True(Shows("EditEventPage"));
+            Back();
+            Tap("Delete");
+            Assert.False(Shows("row: New event"));
+            Assert.True(Shows("row: Picnic at rock"));
+        }
+    
+        [Theory]
+        [InlineData("<Yes>", true, "HomePage")]
+        [InlineData("<No>", false, "HomePage")]
+        [InlineData(null, true, "AddPeopleStep")]
+        public void ClosePromptSavesDiscardsOrKeepsTheWizard(string answer, bool kept, string page)
+        {
+            LaunchHome();
+            Tap("add.png");
+            Type("Name: ", "Ann");
+            Tap("<Back>");
+            Assert.True(Shows("You made changes"));
+            if (answer == null)
+            {
+                Back();
+            }
+            else
+            {
+                Tap(answer);
+            }
+            Assert.True(Shows(page), Screen.ToString());
+            Assert.Equal(kept, ApplicationContext.Instance.DatabaseContext.EventRepository.Items.Any(e => e.Name == "New event"));
         }
     }
 }

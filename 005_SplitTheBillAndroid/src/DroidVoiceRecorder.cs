@@ -38,8 +38,8 @@ namespace SplitTheBill.Android
 			// Matches are joined with a leading space. For example, ["ten", "euro"] gives " ten
 			// euro".
 			string result = args.Matches.Aggregate(string.Empty, (s, s1) => s + " " + s1);
-			// TrySetResult ignores results that arrive after StopRecording or CancelRecording has
-			// already completed the task.
+			// TrySetResult ignores results that arrive after CancelRecording has already completed
+			// the task.
 			_taskCompletionSource.TrySetResult(result);
 		}
 
@@ -55,9 +55,8 @@ namespace SplitTheBill.Android
 
 		public void StopRecording()
 		{
-			// StopRecording completes with the literal "stopped", which callers can distinguish
-			// from recognized text.
-			_taskCompletionSource?.TrySetResult("stopped");
+			// The recognizer activity ends by itself and returns its text through
+			// OnActivityResult, so releasing the button leaves the recording to complete there.
 		}
 
 		public void CancelRecording()

@@ -43,6 +43,11 @@ namespace AndroidHost
                 }
                 return screen;
             }
+            if (Launcher.SpeechRequest is var (_, _, intent))
+            {
+                screen._lines.Add($"== listening: {intent.GetStringExtra(global::Android.Speech.RecognizerIntent.ExtraPrompt)} (say TEXT, or back) ==");
+                return screen;
+            }
             var page = FormsAppCompatActivity.VisiblePage(Application.Current);
             if (page != null)
             {
@@ -208,7 +213,7 @@ namespace AndroidHost
                 return item?.ToString();
             }
             var label = new Label { BindingContext = item };
-            label.SetBinding(Label.TextProperty, binding);
+            label.SetBinding(Label.TextProperty, new Binding(((Binding)binding).Path));
             return label.Text;
         }
 
