@@ -42,16 +42,16 @@ namespace SplitTheBill.Tests
 
         internal static IEvent Event(string name) => ApplicationContext.Instance.DatabaseContext.EventRepository.Items.Single(e => e.Name == name);
 
-        internal static void Act(string text, string argument = null)
+        internal static void Act(string text, string argument = null, string below = null)
         {
             var screen = Screen;
-            var number = screen.Find(text);
+            var number = screen.Find(text, below == null ? 0 : screen.Find(below) - 1);
             Assert.True(number > 0, $"'{text}' is not on the screen:\n{screen}");
             screen.Act(number, argument);
             Looper.MainLooper.RunUntilQuiet();
         }
 
-        internal static void Tap(string text) => Act(text);
+        internal static void Tap(string text, string below = null) => Act(text, null, below);
 
         internal static void Type(string text, string value) => Act(text, value);
 
@@ -122,6 +122,69 @@ namespace SplitTheBill.Tests
             }
             Assert.True(Shows(page), Screen.ToString());
             Assert.Equal(kept, ApplicationContext.Instance.DatabaseContext.EventRepository.Items.Any(e => e.Name == "New event"));
+        }
+    
+        [Fact]
+        public void WizardNeedsAPersonAndAPricedBillThenShowsResultsAndTransfers()
+        {
+            LaunchHome();
+            Tap("add.png");
+            Tap("delete.png");
+            Tap("delete.png");
+            Tap("<Next>");
+            Assert.True(Shows("AddPeopleStep"));
+            Tap("<Add new person>");
+            Type("Name: ", "Ann");
+            Tap("<Add new person>");
+            Type("Name: \"\"", "Bob");
+            Tap("<Next>");
+
+            Assert.True(Shows("AddChecksStepView"));
+            Tap("<Next>");
+            Assert.True(Shows("AddChecksStepView"));
+            Tap("  Delete");
+            Assert.False(Shows("row: Bill name"));
+            Tap("<Add bill>");
+            Assert.True(Shows("EditCheckPage"));
+            Tap("add.png");
+            Type("\"Product name\"", "Pizza");
+            Type("Price per item", "30");
+            Tap("Who paid");
+            Tap("switch", below: "row: Ann");
+            Tap("()", below: "Paid");
+            Tap("back.png");
+            Tap("<Yes>");
+            Assert.True(Shows("row: Bill name | 30.00"), Screen.ToString());
+            Tap("<Next>");
+
+            Assert.True(Shows("row: Ann | 15.00"), Screen.ToString());
+            Assert.True(Shows("row: Bob | -15.00"));
+            Tap("<Show transfers>");
+            Assert.True(Shows("MoneyTransfersPage"), Screen.ToString());
+            Assert.True(Shows("Bob"));
+        }
+    
+        [Fact]
+        public void BillEditsNameDiscountProductsAndWhoPaidAndShowsItsErrors()
+        {
+            LaunchHome();
+            Tap("row: Picnic at rock");
+            Tap("row: Bill");
+            Type("Name", "Lunch");
+            Tap("switch", below: "Discount");
+            Type(": \"0\"", "10");
+            Assert.True(Shows("45.00"), Screen.ToString());
+            Tap("error.png");
+            Assert.True(Shows(LocalizedStrings.Resource.Sum_of_the_check_is_different_from_the_sum_of_payment), Screen.ToString());
+
+            Tap("row: Beer");
+            Type("Quantity", "1");
+            Tap("error.png", below: "Quantity");
+            Assert.True(Shows(LocalizedStrings.Resource.The_quantity_must_be_greater_or_equal_than_a_sum_of_the_parts_of_this_positions), Screen.ToString());
+            Tap("Delete", below: "row: Pizza");
+            Assert.False(Shows("row: Pizza"));
+            Tap("back.png");
+            Assert.True(Shows("row: Lunch"), Screen.ToString());
         }
     }
 }

@@ -17,7 +17,7 @@ namespace AndroidHost
     {
         private const double ScreenHeight = 640;
         private readonly List<string> _lines = new List<string>();
-        private readonly List<(string Text, Action<string> Act)> _items = new List<(string, Action<string>)>();
+        private readonly List<(string Text, Action<string> Act, int Line)> _items = new List<(string, Action<string>, int)>();
 
         private Screen()
         {
@@ -71,11 +71,18 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The number of the first usable element whose text holds the given text, or 0.
+        /// The number of the first usable element whose text holds the given text, else of the
+        /// first one below a line that holds it (an entry under its label), or 0.
         /// </summary>
-        public int Find(string text)
+        public int Find(string text, int after = 0)
         {
-            return _items.FindIndex(item => item.Text.Contains(text)) + 1;
+            var index = _items.FindIndex(after, item => item.Text.Contains(text));
+            if (index < 0)
+            {
+                var line = _lines.FindIndex(item => item.Contains(text));
+                index = line < 0 ? -1 : _items.FindIndex(after, item => item.Line > line);
+            }
+            return index + 1;
         }
 
         public override string ToString()
@@ -85,7 +92,7 @@ namespace AndroidHost
 
         private void Add(string text, Action<string> act)
         {
-            _items.Add((text, act));
+            _items.Add((text, act, _lines.Count));
             _lines.Add($"[{_items.Count}] {text}");
         }
 
