@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Android.App;
@@ -6,6 +7,7 @@ using Android.OS;
 using AndroidHost;
 using SplitTheBill.Android;
 using SplitTheBill.Infrastructure;
+using SplitTheBill.Infrastructure.Extensions;
 using SplitTheBill.Domain.Interfaces;
 using Xunit;
 
@@ -20,6 +22,7 @@ namespace SplitTheBill.Tests
         internal static string Launch(string folder = null)
         {
             folder ??= Path.Combine(Path.GetTempPath(), "stb-" + Guid.NewGuid());
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en-US");
             ActionDispatcher.Instance.Wait();
             Launcher.Launch(typeof(MainActivity).Assembly, folder);
             Looper.MainLooper.RunUntilQuiet();
@@ -185,6 +188,94 @@ namespace SplitTheBill.Tests
             Assert.False(Shows("row: Pizza"));
             Tap("back.png");
             Assert.True(Shows("row: Lunch"), Screen.ToString());
+        }
+    
+        [Fact]
+        public void EditingAnEventShowsItsPeopleUsedProductsResultsAndTransfers()
+        {
+            LaunchHome();
+            Tap("row: Picnic at rock");
+            Type("Info", "Picnic");
+            Act("date", "2019-01-02");
+            Tap("row: Alex");
+            Assert.True(Shows("EditPersonPage"), Screen.ToString());
+            Tap("Used products");
+            Assert.True(Shows("UsedProductsPage"), Screen.ToString());
+            Assert.True(Shows("Beer"));
+            Back();
+            Back();
+
+            Tap("row: Alex | 26.67");
+            Assert.True(Shows("PersonResultPage"), Screen.ToString());
+            Assert.True(Shows("Pizza"));
+            Assert.True(Shows("← Bob"), Screen.ToString());
+            Back();
+            Tap("<Show transfers>");
+            Assert.True(Shows("MoneyTransfersPage"), Screen.ToString());
+            Back();
+            Back();
+            Assert.True(Shows("row: Picnic | 02/01"), Screen.ToString());
+        }
+    
+        [Fact]
+        public void VoiceAddsProductsInEnglishAndRussianWithTutorialHelpAndEdit()
+        {
+            LaunchHome();
+            Tap("row: Picnic at rock");
+            Tap("row: Bill");
+            Tap("mic.png");
+            Assert.True(Shows("VoiceCommandHelpTutorialPage"), Screen.ToString());
+            for (var page = 0; page < 4; page++)
+            {
+                Tap("<Next>");
+            }
+            Tap("<OK>");
+            Tap("mic.png");
+            Assert.True(Shows("listening"), Screen.ToString());
+            Say("juice for 3 for alex");
+            Assert.True(Shows("juice 1.00 for 3.00 each, total sum: 3.00 for Alex"), Screen.ToString());
+            Tap("<OK>");
+            Assert.True(Shows("row: juice | 3.00"), Screen.ToString());
+
+            Tap("help.png");
+            Tap("pizza for 10");
+            Assert.True(Shows("VoiceCommandHelpItemPage"), Screen.ToString());
+            Tap("<OK>");
+            Tap("<OK>");
+
+            ApplicationContext.Instance.LocalizeSettings.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+            Tap("mic.png");
+            Say("3 пива за 15");
+            Assert.True(Shows("пива 3,00 x 5,00 в сумме: 15,00"), Screen.ToString());
+            Tap("<Изменить>");
+            Tap("row: пива");
+            Assert.True(Shows(": \"пива\""), Screen.ToString());
+        }
+    
+        [Fact]
+        public void SettingsSwitchLanguageAndExtendedModeAndShowReadOnlyDemos()
+        {
+            Launch();
+            Tap("<Got it>");
+            Tap("dots.png");
+            Tap("switch off", below: "Extended mode");
+            Assert.True(ApplicationContext.Instance.SettingsService.Settings.IsExtendedApplicationMode);
+
+            Tap("Examples");
+            Tap("row: A product for everyone");
+            Assert.True(Shows("EditProductPage"), Screen.ToString());
+            Assert.True(Shows(": \"Taxi\""));
+            Type("\"Taxi\"", "Bus");
+            var editor = (ViewModels.PCL.Checks.Products.IEditProductViewModel)Xamarin.Forms.Platform.Android.FormsAppCompatActivity.VisiblePage(Xamarin.Forms.Application.Current).BindingContext;
+            Assert.Equal("Taxi", editor.ProductViewModel.Name);
+            Back();
+            Back();
+
+            Act("picker", "1");
+            Back();
+            Tap("dots.png");
+            Assert.True(Shows("Настройки"), Screen.ToString());
+            Assert.True(ApplicationContext.Instance.LocalizeSettings.CurrentCulture.IsRussian());
         }
     }
 }
