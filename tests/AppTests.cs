@@ -248,7 +248,6 @@ namespace SplitTheBill.Tests
             Say("3 пива за 15");
             Assert.True(Shows("пива 3,00 x 5,00 в сумме: 15,00"), Screen.ToString());
             Tap("<Изменить>");
-            Tap("row: пива");
             Assert.True(Shows(": \"пива\""), Screen.ToString());
         }
     
@@ -276,6 +275,30 @@ namespace SplitTheBill.Tests
             Tap("dots.png");
             Assert.True(Shows("Настройки"), Screen.ToString());
             Assert.True(ApplicationContext.Instance.LocalizeSettings.CurrentCulture.IsRussian());
+        }
+    
+        [Fact]
+        public void NavigationOpensTheRegisteredPageBoundToItsViewModel()
+        {
+            LaunchHome();
+            var picnic = Event("Picnic at rock");
+            var navigation = ViewModels.Navigation.NavigationService.Instance;
+            var pushes = new (ViewModels.Navigation.IViewModel ViewModel, string Page)[]
+            {
+                (new ViewModels.PCL.Settings.SettingsViewModel(), "SettingsPage"),
+                (new ViewModels.PCL.Demo.DemoExamplesViewModel(navigation), "DemoExamplesPage"),
+                (new ViewModels.PCL.Checks.Payments.WhoPaidViewModel(picnic.Checks[0]), "WhoPaidPage"),
+                (new ViewModels.PCL.Carousel.Persons.UsedProductsViewModel(picnic, picnic.Persons[0]), "UsedProductsPage"),
+                (new ViewModels.PCL.Checks.Products.VoiceCommandHelpViewModel(navigation), "VoiceCommandHelpPage"),
+            };
+            foreach (var (viewModel, page) in pushes)
+            {
+                Looper.MainLooper.Post(() => navigation.PushAsync(viewModel));
+                Looper.MainLooper.RunUntilQuiet();
+                var shown = Xamarin.Forms.Platform.Android.FormsAppCompatActivity.VisiblePage(Xamarin.Forms.Application.Current);
+                Assert.Equal((page, viewModel), (shown.GetType().Name, shown.BindingContext));
+                Back();
+            }
         }
     }
 }

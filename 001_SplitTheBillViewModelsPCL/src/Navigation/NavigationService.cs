@@ -31,7 +31,7 @@ namespace SplitTheBill.ViewModels.Navigation
         /// </summary>
         public void RegisterViewModels(Assembly assembly)
         {
-            foreach (var pageType in assembly.GetTypes().Where(type => !type.IsAbstract && typeof(Page).IsAssignableFrom(type)))
+            foreach (var pageType in assembly.GetTypes().Where(type => !type.IsAbstract && !type.ContainsGenericParameters && typeof(Page).IsAssignableFrom(type)))
             {
                 foreach (var viewType in pageType.GetInterfaces().Where(IsViewFor))
                 {

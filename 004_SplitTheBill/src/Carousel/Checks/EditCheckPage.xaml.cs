@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using SplitTheBill.Carousel.Checks.Products.VoiceButtons;
 using SplitTheBill.Converters;
 using SplitTheBill.ViewModels.PCL.Checks;
@@ -59,6 +60,26 @@ namespace SplitTheBill.Carousel.Checks
 	        VoiceRecordHandler.OnDisappearing();
 	        base.OnDisappearing();
 	    }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            if (ViewModel?.ProductsViewModel is INotifyPropertyChanged products)
+                products.PropertyChanged += OnProductsPropertyChanged;
+        }
+
+        /// <summary>
+        /// A product given to edit from elsewhere, such as the voice result's Edit, opens the editor
+        /// as a tap on a product does.
+        /// </summary>
+        private async void OnProductsPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != nameof(IProductsViewModel.CurrentEditProductViewModel))
+                return;
+            App.CurrentPopup = EditProductPopup;
+            IsPopupShadowVisible = true;
+            await EditProductPopup.LayoutTo(_visiblePopupRectangle, 400, Easing.BounceIn);
+        }
 
         private async void OnAskWhoPaid()
         {
