@@ -96,6 +96,18 @@ namespace SplitTheBill.Tests
             Assert.True(Shows("HomePage"), Screen.ToString());
             Assert.True(Screen.Find("row: New event") < Screen.Find("row: Picnic at rock"));
 
+            Tap("row: New event");
+            Assert.False(Shows("row: Ann |"));
+            Tap("row: Bill name");
+            Tap("add.png");
+            Type("Price per item", "8");
+            Tap("Who paid");
+            Tap("switch", below: "row: Ann");
+            Tap("()", below: "Paid");
+            Tap("back.png");
+            Assert.True(Shows("row: Ann | 4.00"), Screen.ToString());
+            Back();
+
             Tap("row: Picnic at rock");
             Assert.True(Shows("EditEventPage"));
             Back();

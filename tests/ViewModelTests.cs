@@ -125,5 +125,13 @@ namespace SplitTheBill.Tests
             Assert.Equal(new[] { ("Bob", "Ann", 13.5), ("Tom", "Ann", 13.5) },
                 transfers.Select(t => (t.FromPerson.Name, t.ToPerson.Name, Math.Round(t.Sum, 6))).OrderBy(t => t.Item1));
         }
+    
+        [Fact]
+        public void NutsDemoGivesTheNutsToBobAsItsDescriptionSays()
+        {
+            var demo = (ViewModels.PCL.Demo.DemoEditProductViewModel)ViewModels.PCL.Demo.DemoViewModels.OneManUseProductViewModel.Edit();
+            Assert.Equal(LocalizedStrings.Resource.BobBoughtNuts, demo.DemoDescription);
+            Assert.Equal(new[] { LocalizedStrings.Resource.Bob }, demo.PositionPersons.Where(p => p.IsSharingEqually || p.Quantity > 0).Select(p => p.PersonName));
+        }
     }
 }
