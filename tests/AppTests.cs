@@ -120,11 +120,18 @@ namespace SplitTheBill.Tests
         [InlineData("<Yes>", true, "HomePage")]
         [InlineData("<No>", false, "HomePage")]
         [InlineData(null, true, "AddPeopleStep")]
+        [InlineData("back button", true, "HomePage")]
         public void ClosePromptSavesDiscardsOrKeepsTheWizard(string answer, bool kept, string page)
         {
             LaunchHome();
             Tap("add.png");
             Type("Name: ", "Ann");
+            if (answer == "back button")
+            {
+                Back();
+                Assert.True(Shows("row: New event"), Screen.ToString());
+                return;
+            }
             Tap("<Back>");
             Assert.True(Shows("You made changes"));
             if (answer == null)

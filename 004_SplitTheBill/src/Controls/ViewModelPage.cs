@@ -1,4 +1,6 @@
+using System.Linq;
 using SplitTheBill.ViewModels.Navigation;
+using SplitTheBill.ViewModels.PCL.Events;
 using Xamarin.Forms;
 
 namespace SplitTheBill.Controls
@@ -17,6 +19,19 @@ namespace SplitTheBill.Controls
 			{
 				_viewModel = value;
 				BindingContext = value;
+			}
+		}
+
+		/// <summary>
+		/// A page left by other means than its close command, such as the back button, saves its
+		/// view model implicitly.
+		/// </summary>
+		protected override void OnDisappearing()
+		{
+			base.OnDisappearing();
+			if (!Navigation.NavigationStack.Contains(this) && !Navigation.ModalStack.Contains(this))
+			{
+				(ViewModel as ISaveViewModel)?.OnClosePage();
 			}
 		}
 
