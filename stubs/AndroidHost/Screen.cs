@@ -130,7 +130,12 @@ namespace AndroidHost
                     Add($"{entry.Placeholder}: \"{entry.Text}\"", text => Type(entry, text));
                     return;
                 case Button button:
-                    Add($"<{button.Text}>", _ => ((IButtonController)button).SendClicked());
+                    Add($"<{button.Text}>", _ =>
+                    {
+                        button.SendPressed();
+                        button.SendReleased();
+                        button.SendClicked();
+                    });
                     return;
                 case ImageButton imageButton:
                     Add($"<{Name(imageButton.Source)}>", _ =>
