@@ -36,6 +36,11 @@ namespace AndroidHost
                     continue;
                 }
                 Looper.MainLooper.RunUntilQuiet();
+                if (Launcher.Current?.IsFinishing == true)
+                {
+                    Console.WriteLine("(the app has closed)");
+                    return 0;
+                }
                 screen = Print();
             }
             return 0;
