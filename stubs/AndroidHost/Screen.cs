@@ -121,9 +121,10 @@ namespace AndroidHost
             switch (element)
             {
                 case Label label:
-                    if (!string.IsNullOrEmpty(label.Text ?? label.FormattedText?.ToString()))
+                    var text = label.Text ?? label.FormattedText?.ToString();
+                    if (!string.IsNullOrEmpty(text))
                     {
-                        _lines.Add(label.Text ?? label.FormattedText.ToString());
+                        _lines.Add(text);
                     }
                     return;
                 case Entry entry:
