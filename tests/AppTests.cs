@@ -187,6 +187,25 @@ namespace SplitTheBill.Tests
         }
     
         [Fact]
+        public void ClosingTheWizardFromItsLastStepListsTheNewEvent()
+        {
+            LaunchHome();
+            Tap("add.png");
+            Type("Name: ", "Ann");
+            Tap("<Next>");
+            Tap("row: Bill name");
+            Tap("add.png");
+            Type("Price per item", "20");
+            Tap("Who paid");
+            Tap("switch", below: "row: Ann");
+            Tap("()", below: "Paid");
+            Tap("back.png");
+            Tap("<Next>");
+            Tap("<Close>");
+            Assert.True(Shows("row: New event"), Screen.ToString());
+        }
+    
+        [Fact]
         public void BillEditsNameDiscountProductsAndWhoPaidAndShowsItsErrors()
         {
             LaunchHome();
@@ -234,6 +253,32 @@ namespace SplitTheBill.Tests
             Back();
             Back();
             Assert.True(Shows("row: Picnic | 02/01"), Screen.ToString());
+        }
+    
+        [Fact]
+        public void DeletingAPersonTakesThemOutOfResultsAndTransfers()
+        {
+            LaunchHome();
+            Tap("row: Picnic at rock");
+            Tap("Delete", below: "row: Jhon");
+            Assert.False(Shows("Jhon"), Screen.ToString());
+            Tap("<Show transfers>");
+            Assert.False(Shows("Jhon"), Screen.ToString());
+        }
+    
+        [Fact]
+        public void BackWhileAClosingBillAsksWhoPaidLeavesTheSavedBill()
+        {
+            LaunchHome();
+            Tap("row: Picnic at rock");
+            Tap("<Add bill>");
+            Tap("add.png");
+            Type("Price per item", "4");
+            Tap("back.png");
+            Tap("<Yes>");
+            Assert.True(Shows("row: Alex | off"), Screen.ToString());
+            Back();
+            Assert.True(Shows("row: Bill name | 4.00"), Screen.ToString());
         }
     
         [Fact]

@@ -62,7 +62,7 @@ namespace AndroidHost
                 case "type":
                 case "pick":
                 case "date":
-                    return words.Length > 1 && int.TryParse(words[1], out var number) && screen.Act(number, words.Length > 2 ? words[2] : null);
+                    return words.Length > 1 && int.TryParse(words[1], out var number) && screen.Act(number, words.Length > 2 ? words[2] : null, words[0]);
             }
             return false;
         }

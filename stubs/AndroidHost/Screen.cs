@@ -17,7 +17,7 @@ namespace AndroidHost
     {
         private const double ScreenHeight = 640;
         private readonly List<string> _lines = new List<string>();
-        private readonly List<(string Text, Action<string> Act, int Line)> _items = new List<(string, Action<string>, int)>();
+        private readonly List<(string Text, string Verb, Func<string, bool> Act, int Line)> _items = new List<(string, string, Func<string, bool>, int)>();
 
         private Screen()
         {
@@ -58,16 +58,17 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// Runs the input line's action on the numbered element; false when the number is unknown.
+        /// Runs the input line's action on the numbered element; false, changing nothing, when the
+        /// number is unknown, the verb (when given) does not fit the element or the value cannot be
+        /// used.
         /// </summary>
-        public bool Act(int number, string argument = null)
+        public bool Act(int number, string argument = null, string verb = null)
         {
-            if (number < 1 || number > _items.Count)
+            if (number < 1 || number > _items.Count || (verb != null && verb != _items[number - 1].Verb))
             {
                 return false;
             }
-            _items[number - 1].Act(argument);
-            return true;
+            return _items[number - 1].Act(argument);
         }
 
         /// <summary>
@@ -90,9 +91,18 @@ namespace AndroidHost
             return string.Join(Environment.NewLine, _lines);
         }
 
-        private void Add(string text, Action<string> act)
+        private void Add(string text, Action<string> tap)
         {
-            _items.Add((text, act, _lines.Count));
+            Add(text, "tap", argument =>
+            {
+                tap(argument);
+                return true;
+            });
+        }
+
+        private void Add(string text, string verb, Func<string, bool> act)
+        {
+            _items.Add((text, verb, act, _lines.Count));
             _lines.Add($"[{_items.Count}] {text}");
         }
 
@@ -128,7 +138,11 @@ namespace AndroidHost
                     }
                     return;
                 case Entry entry:
-                    Add($"{entry.Placeholder}: \"{entry.Text}\"", text => Type(entry, text));
+                    Add($"{entry.Placeholder}: \"{entry.Text}\"", "type", text =>
+                    {
+                        Type(entry, text ?? "");
+                        return true;
+                    });
                     return;
                 case Button button:
                     Add($"<{button.Text}>", _ =>
@@ -153,14 +167,34 @@ namespace AndroidHost
                     }
                     return;
                 case Switch @switch:
-                    Add($"switch {(@switch.IsToggled ? "on" : "off")}", _ => @switch.IsToggled = !@switch.IsToggled);
+                    Add($"switch {(@switch.IsToggled ? "on" : "off")}", "toggle", _ =>
+                    {
+                        @switch.IsToggled = !@switch.IsToggled;
+                        return true;
+                    });
                     return;
                 case Picker picker:
                     var choices = picker.ItemsSource?.Cast<object>().Select(item => Display(item, picker.ItemDisplayBinding)).ToList() ?? picker.Items.ToList();
-                    Add($"picker {choices.ElementAtOrDefault(picker.SelectedIndex)} of: {string.Join(" | ", choices.Select((choice, index) => $"{index}={choice}"))}", text => picker.SelectedIndex = int.Parse(text, CultureInfo.InvariantCulture));
+                    Add($"picker {choices.ElementAtOrDefault(picker.SelectedIndex)} of: {string.Join(" | ", choices.Select((choice, index) => $"{index}={choice}"))}", "pick", text =>
+                    {
+                        if (!int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out var index) || index >= choices.Count)
+                        {
+                            return false;
+                        }
+                        picker.SelectedIndex = index;
+                        return true;
+                    });
                     return;
                 case DatePicker datePicker:
-                    Add($"date {datePicker.Date:yyyy-MM-dd}", text => datePicker.Date = DateTime.ParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture));
+                    Add($"date {datePicker.Date:yyyy-MM-dd}", "date", text =>
+                    {
+                        if (!DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                        {
+                            return false;
+                        }
+                        datePicker.Date = date;
+                        return true;
+                    });
                     return;
                 case ListView listView:
                     WalkList(listView);

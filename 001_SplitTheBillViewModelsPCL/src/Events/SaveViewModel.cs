@@ -147,8 +147,16 @@ namespace SplitTheBill.ViewModels.PCL.Events
         {
             SaveAllViewModelsHandler.Instance.Unregister(this);
             // After a discard, the BeforeClosePage hook is skipped.
-            if (!_isDiscardedChanges)
-                await BeforeClosePage();
+            try
+            {
+                if (!_isDiscardedChanges)
+                    await BeforeClosePage();
+            }
+            catch (TaskCanceledException)
+            {
+                // The page was left while the hook waited, so there is nothing to pop.
+                return;
+            }
             await NavigationService.Instance.PopAsync();
         }
 

@@ -43,7 +43,6 @@ namespace SplitTheBill.Infrastructure.DomainServices
         /// </summary>
         public void Remove( IEvent @event, IPerson person )
         {
-            @event.RemovePerson( person.Guid );
             foreach ( var check in @event.Checks )
             {
                 // Matches by reference equality, so the payment must hold the same person instance
@@ -61,6 +60,7 @@ namespace SplitTheBill.Infrastructure.DomainServices
                 _productPositionService.RemoveProductAndPersonPositions( check, positionsToRemove );
             }
 
+            @event.RemovePerson( person.Guid );
             _databaseContext.PersonRepository.Items.Remove( person );
         }
     }

@@ -1,4 +1,3 @@
-using System.Linq;
 using SplitTheBill.ViewModels.Navigation;
 using SplitTheBill.ViewModels.PCL.Events;
 using Xamarin.Forms;
@@ -23,13 +22,13 @@ namespace SplitTheBill.Controls
 		}
 
 		/// <summary>
-		/// A page left by other means than its close command, such as the back button, saves its
-		/// view model implicitly.
+		/// A page removed from navigation by other means than its close command, such as the back
+		/// button or a pop to the root, saves its view model implicitly.
 		/// </summary>
-		protected override void OnDisappearing()
+		protected override void OnParentSet()
 		{
-			base.OnDisappearing();
-			if (!Navigation.NavigationStack.Contains(this) && !Navigation.ModalStack.Contains(this))
+			base.OnParentSet();
+			if (Parent == null)
 			{
 				(ViewModel as ISaveViewModel)?.OnClosePage();
 			}
