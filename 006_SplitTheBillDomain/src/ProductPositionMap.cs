@@ -43,7 +43,7 @@ namespace SplitTheBill.Domain
         [OneToMany(CascadeOperations = CascadeOperation.All)]
         public List<ProductAndPersonPosition> PositionsList { get => _positions.Cast<ProductAndPersonPosition>().ToList(); set => InitPositions(value); }
 
-        public ProductPositionMap(IEnumerable<IProductAndPersonPosition> positions)
+        public ProductPositionMap(IEnumerable<IProductAndPersonPosition> positions) : this()
         {
             InitPositions(positions);
         }
