@@ -164,8 +164,18 @@ namespace SplitTheBill.Tests
             Assert.True(Shows("AddChecksStepView"));
             Tap("<Next>");
             Assert.True(Shows("AddChecksStepView"));
+            Tap("row: Bill name");
+            Tap("add.png");
+            Type("Price per item", "5");
+            Tap("Who paid");
+            Tap("switch", below: "row: Ann");
+            Tap("()", below: "Paid");
+            Tap("back.png");
+            Assert.True(Shows("row: Bill name | 5.00"), Screen.ToString());
             Tap("  Delete");
             Assert.False(Shows("row: Bill name"));
+            Tap("<Next>");
+            Assert.True(Shows("AddChecksStepView"), Screen.ToString());
             Tap("<Add bill>");
             Assert.True(Shows("EditCheckPage"));
             Tap("add.png");
@@ -240,6 +250,10 @@ namespace SplitTheBill.Tests
             Tap("Used products");
             Assert.True(Shows("UsedProductsPage"), Screen.ToString());
             Assert.True(Shows("Beer"));
+            var picnic = Event("Picnic");
+            Looper.MainLooper.Post(() => ApplicationContext.Instance.ProductService.AddProduct(picnic, picnic.Checks[0], new Domain.Product { Name = "Tea", Quantity = 1 }));
+            Looper.MainLooper.RunUntilQuiet();
+            Assert.Single(Screen.Lines, line => line.Contains("row: Tea"));
             Back();
             Back();
 
@@ -251,6 +265,12 @@ namespace SplitTheBill.Tests
             Tap("<Show transfers>");
             Assert.True(Shows("MoneyTransfersPage"), Screen.ToString());
             Back();
+            var editor = (ViewModels.PCL.Events.IEditEventSegmentedPageViewModel)Xamarin.Forms.Platform.Android.FormsAppCompatActivity.VisiblePage(Xamarin.Forms.Application.Current).BindingContext;
+            for (var page = 0; page < 4; page++)
+            {
+                editor.NextCommand.Execute(null);
+            }
+            Assert.Equal(ViewModels.PCL.Events.EditEventSelectedPageType.Results, editor.SelectedPageType);
             Back();
             Assert.True(Shows("row: Picnic | 02/01"), Screen.ToString());
         }
@@ -298,8 +318,12 @@ namespace SplitTheBill.Tests
             Assert.True(Shows("listening"), Screen.ToString());
             Say("juice for 3 for alex");
             Assert.True(Shows("juice 1.00 for 3.00 each, total sum: 3.00 for Alex"), Screen.ToString());
-            Tap("<OK>");
-            Assert.True(Shows("row: juice | 3.00"), Screen.ToString());
+            var result = (ViewModels.PCL.Checks.Products.IVoiceCommandResultViewModel)Xamarin.Forms.Platform.Android.FormsAppCompatActivity.VisiblePage(Xamarin.Forms.Application.Current).BindingContext;
+            var popup = Screen;
+            popup.Act(popup.Find("<OK>"));
+            result.EditCommand.Execute(null);
+            Looper.MainLooper.RunUntilQuiet();
+            Assert.Single(Screen.Lines, line => line.Contains("row: juice | 3.00"));
 
             Tap("help.png");
             Tap("pizza for 10");

@@ -55,9 +55,9 @@ namespace SplitTheBill.ViewModels.PCL.Carousel
             // Starts with the empty-results label shown, because the person list is still empty
             // until the first recalculation finishes.
             UpdateResultsListViewVisibility();
-            // The first calculation runs on a worker thread, so Persons and the visibility flags
-            // are first raised from off the UI thread.
-            Task.Factory.StartNew(Recalculate);
+            // The first calculation is queued on the UI thread, like every later one, so the bound
+            // properties are raised there and recalculations never overlap.
+            Device.BeginInvokeOnMainThread(Recalculate);
         }
 
         private void OnPersonRemoved(IPerson obj)

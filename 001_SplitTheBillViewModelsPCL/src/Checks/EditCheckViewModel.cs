@@ -288,11 +288,16 @@ namespace SplitTheBill.ViewModels.PCL.Checks
 		}
 
 		/// <summary>
-		/// Unsubscribes exactly what Initialize subscribed; calling this before initialization
-		/// finished would touch a null error info.
+		/// Unsubscribes exactly what Initialize subscribed; called before initialization finished,
+		/// it waits for it, so nothing stays subscribed.
 		/// </summary>
 		public void Dispose()
 		{
+			if (!InitializationTask.IsCompleted)
+			{
+				InitializationTask.ContinueWith(task => Dispose());
+				return;
+			}
 			_settings.Updated -= OnSettingsUpdated;
 			VoiceViewModel.RecordVoiceCompleted -= OnRecordVoiceCompleted;
 			_dataErrorInfo.Changed -= OnErrorInfoChanged;

@@ -57,11 +57,12 @@ namespace SplitTheBill.ViewModels.PCL.Events
         }
 
         /// <summary>
-        /// Advances by numeric enum value; calling it on the last page gives a value outside the
-        /// switch cases, and UpdateCurrentSelectedViewModel then throws.
+        /// Advances by numeric enum value; on the last page it stays there.
         /// </summary>
         private void OnNextCommand()
         {
+            if (SelectedPageType == EditEventSelectedPageType.Results)
+                return;
             var selectedType = (int)SelectedPageType;
             selectedType++;
             SelectedPageType = (EditEventSelectedPageType)selectedType;

@@ -120,7 +120,8 @@ namespace SplitTheBill.ViewModels.PCL.Wizard
         }
 
         /// <summary>
-        /// The row is removed and disposed before the model is deleted on a worker thread.
+        /// The row is removed and disposed before the model is deleted on a worker thread; Next is
+        /// re-evaluated once the bill has left the event.
         /// </summary>
         private async void DeleteCheck(IEditCheckViewModel checkViewModel)
         {
@@ -128,6 +129,7 @@ namespace SplitTheBill.ViewModels.PCL.Wizard
             var check = checkViewModel.GetModel();
             checkViewModel.Dispose();
             await DeleteFromModel(check);
+            NextCommand.RaiseCanExecuteChanged();
         }
 
         private async Task DeleteFromModel(ICheck check)

@@ -85,6 +85,10 @@ namespace SplitTheBill.ViewModels.PCL.Carousel.Persons
 
         private void OnPositionAdded(IProductAndPersonPosition position)
         {
+            // Positions of the other persons of the event are not this person's used products.
+            if (position.Person.Guid != _person.Guid)
+                return;
+
             // Throws if the map belongs to no check of the event; a position arriving here must
             // come from a subscribed check.
             var check = _event.Checks.First(c => c.ProductPositionMap.Guid == position.MapGuid);

@@ -58,6 +58,7 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 				return;
 			}
 
+			_recorder?.Dispose();
 			_recorder = _speechRecognizer.CreateRecorder();
 			// Any failure while recording or parsing is swallowed, so the completed event is
 			// raised only for a successful recognition.
@@ -93,8 +94,8 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 		}
 
 		/// <summary>
-		/// Only the most recent recorder is cancelled and disposed; earlier ones were replaced on
-		/// each press.
+		/// Only the most recent recorder is left to cancel and dispose; each press disposed the one
+		/// before.
 		/// </summary>
 		public void Dispose()
 		{

@@ -187,6 +187,12 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 
 		public void Dispose()
 		{
+			// Before initialization finished, nothing is subscribed yet: dispose once it has.
+			if (!InitializationTask.IsCompleted)
+			{
+				InitializationTask.ContinueWith(task => Dispose());
+				return;
+			}
 			_dataErrorInfo.Changed -= OnErrorInfoChanged;
 			_check.ProductPositionMap.Updated -= OnProductPositionMapUpdated;
 			_check.ProductPositionMap.PositionAdded -= OnPositionAdded;

@@ -142,6 +142,12 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 		/// </summary>
 		public void Dispose()
 		{
+			// The background constructor sets the error info only when its task has finished.
+			if (!InitializationTask.IsCompleted)
+			{
+				InitializationTask.ContinueWith(task => Dispose());
+				return;
+			}
 			_product.Updated -= OnUpdated;
 			_dataErrorInfo.Changed -= OnErrorInfoChanged;
 		}

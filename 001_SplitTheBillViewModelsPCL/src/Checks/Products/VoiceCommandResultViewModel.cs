@@ -33,8 +33,8 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 			RecordedText = recordedText;
 			RecognisedCommandText = _speechCommandBuilder.ConvertedText;
 
-			// The commands refuse to run while IsBusy is set, so a product is not created twice
-			// from one result.
+			// The commands refuse to run while IsBusy is set, and it stays set once the product is
+			// created, so a product is not created twice from one result.
 			ApproveCommand = new OneTimeCommand(OnApprove, () => !IsBusy, 500);
 			EditCommand = new OneTimeCommand(OnEdit, () => !IsBusy, 500);
 
@@ -94,7 +94,6 @@ namespace SplitTheBill.ViewModels.PCL.Checks.Products
 			_productService.AddProduct(_event, _check, product);
 			SetShareTypeForProduct(product);
 
-			IsBusy = false;
 			return product;
 		}
 
