@@ -67,7 +67,9 @@ namespace SplitTheBill.Tests
             var path = NewDatabasePath();
             Context.SetDatabaseForTests(new CalculatorDatabase(path));
             Context.DatabaseContext.SettingsRepository.Items.Add(new Settings());
-            var (saved, _) = CreateEvent();
+            var (saved, dinner) = CreateEvent();
+            Context.CheckService.AddIfNeed(dinner);
+            Assert.Single(Context.DatabaseContext.CheckRepository.Items);
 
             ActionDispatcher.Instance.Wait();
             Context.SetDatabaseForTests(new CalculatorDatabase(path, true));
@@ -137,6 +139,15 @@ namespace SplitTheBill.Tests
             errors.Changed += () => cleared |= errors.GetErrorByKey(quantityKey) == string.Empty;
             Context.ProductService.Remove(check, check.Products.Single(p => p.Name == "Pizza"));
             Assert.True(await Eventually(() => cleared && errors.GetErrorByKey(quantityKey) == sumError));
+
+            // A removed position takes its error with it; a new explicit share counts at once.
+            var beerOfBob = check.ProductPositionMap.Positions.Single(p => !p.IsAllPersonsEqually);
+            var positionKey = beerOfBob.GetErrorKey(nameof(IProductAndPersonPosition.Quantity));
+            Assert.True(await Eventually(() => errors.GetErrorByKey(positionKey) == Resource.This_quantity_cannot_exceed_the_total_quantity_of_the_product));
+            check.ProductPositionMap.RemovePositions(new[] { beerOfBob });
+            Assert.True(await Eventually(() => errors.GetErrorByKey(positionKey) == string.Empty && errors.GetErrorByKey(quantityKey) == string.Empty));
+            check.ProductPositionMap.AddPosition(new ProductAndPersonPosition(beer, beerOfBob.Person, check.ProductPositionMap.Guid) { IsAllPersonsEqually = false, Quantity = 3 });
+            Assert.True(await Eventually(() => errors.GetErrorByKey(quantityKey) == sumError));
         }
     }
 }

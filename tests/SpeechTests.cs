@@ -38,6 +38,9 @@ namespace SplitTheBill.Tests
             AssertResult(Build(builder, "2 beer 10 for ann"), "beer", 2, 5, ShareType.OnlyFor, "Ann");
             AssertResult(Build(builder, "two and half pizza for 10 except Bob and Tom"), "pizza", 2.5, 4, ShareType.Except, "Bob", "Tom");
             AssertResult(Build(builder, "three pcs juice by 2:50"), "juice", 3, 2.5, ShareType.ForAll);
+            AssertResult(Build(builder, "2 california rolls 10"), "california rolls", 2, 5, ShareType.ForAll);
+            AssertResult(Build(new EnglishSpeechCommandBuilder(EventWith("Ann", "Anna", "Bob")), "beer 10 for anna bobby"), "beer", 1, 10, ShareType.OnlyFor, "Anna", "Bob");
+            AssertResult(Build(new EnglishSpeechCommandBuilderOld(EventWith("Ann", "Bob", "Tom")), "beer 3 for ann"), "beer", 1, 3, ShareType.OnlyFor, "Ann");
         }
 
         [Fact]
@@ -47,6 +50,9 @@ namespace SplitTheBill.Tests
             AssertResult(Build(builder, "3 пива 15 кроме боба"), "пива", 3, 5, ShareType.Except, "Боб");
             AssertResult(Build(builder, "две с половиной пиццы за 10 для анны и тома"), "пиццы", 2.5, 4, ShareType.OnlyFor, "Анна", "Том");
             AssertResult(Build(builder, "4 штук сока по 2"), "сока", 4, 2, ShareType.ForAll);
+            AssertResult(Build(builder, "3 пива 15"), "пива", 3, 5, ShareType.ForAll);
+            AssertResult(Build(builder, "2 арбуза 10 для анны"), "арбуза", 2, 5, ShareType.OnlyFor, "Анна");
+            AssertResult(Build(new RussianSpeechCommandBuilderOld(EventWith("Анн", "Анна", "Боб")), "пиво 2 за 10 для анна бобби"), "пиво", 2, 5, ShareType.OnlyFor, "Анна", "Боб");
         }
 
         [Theory]

@@ -63,11 +63,16 @@ namespace SplitTheBill.Infrastructure
         }
 
         /// <summary>
-        /// The insert is queued, but the item joins the list at once. A null item fails at the
-        /// Updated subscription after the write has been queued.
+        /// The insert is queued, but the item joins the list at once; an item already in the list
+        /// is left as it is. A null item fails at the Updated subscription after the write has
+        /// been queued.
         /// </summary>
         public void AddIfNeed(TInterface item, object primaryKey)
         {
+            if (item != null && _observableCollection.Contains(item))
+            {
+                return;
+            }
             _actionDispatcher.Add(() => {
                 if (item != null)
                 {

@@ -22,8 +22,7 @@ namespace SplitTheBill.Infrastructure
         public void Save(string file, object @object)
         {
             var json = JsonConvert.SerializeObject(@object);
-            // Opens an embedded resource stream named "db.txt"; the file argument is not used.
-            using (var writer = new StreamWriter(typeof(LocalBinaryDatabase).GetTypeInfo().Assembly.GetManifestResourceStream("db.txt")))
+            using (var writer = new StreamWriter(file))
             {
                 writer.WriteLine(json);
             }

@@ -18,10 +18,11 @@ namespace SplitTheBill.Infrastructure.Speech
         private const string ByPriceAndOtherEngPattern = @"(?<price>[\d\.,]*)\s*(?<end>.*)$";
         /// <summary>
         /// Splits "[count] product [for|cost|by rest]"; the cost alternative needs a number with
-        /// whitespace on both sides, e.g. "2 beer 10 for ann" gives count 2, product beer, cost 10.
+        /// whitespace before it and whitespace or the end after it, e.g. "2 beer 10 for ann" gives
+        /// count 2, product beer, cost 10.
         /// </summary>
-        private const string CountProductCostAndOtherEngPattern = @"^(?<count>[\d,\.]*)\s*(?<product>.+?)((\s*((?<for>\s+for\s+)|(?<cost>\s+[\d,\.]+\s+)|(?<by>\s+by\s+)\s*))(?<end>.*))?$";
-        private const string ProductAndOtherEngPattern = @"^(?<product>.+?)((((\s*(?<for>for)\s*)|(?<share_for>\s*for\s*)|(?<except>\s*except\s*)))(?<end>.*))?$";
+        private const string CountProductCostAndOtherEngPattern = @"^(?<count>[\d,\.]*)\s*(?<product>.+?)((\s*((?<for>\s+for\s+)|(?<cost>\s+[\d,\.]+(\s+|$))|(?<by>\s+by\s+)\s*))(?<end>.*))?$";
+        private const string ProductAndOtherEngPattern = @"^(?<product>.+?)((((\s*\b(?<for>for)\b\s*)|(?<share_for>\s*\bfor\b\s*)|(?<except>\s*\bexcept\b\s*)))(?<end>.*))?$";
         private const string DigitsSeparator = ".";
 
 
@@ -147,8 +148,11 @@ namespace SplitTheBill.Infrastructure.Speech
             {
                 var cost = ParseDigitOrDefault(costGroup, defaultValue: 0);
                 // A spoken cost is the total for the whole count, e.g. "4 beer 20" gives a unit
-                // price of 5. A count spoken as 0 yields infinity here, because this path never
-                // guards against it.
+                // price of 5; a count spoken as 0 is taken as 1, as on the "for" path.
+                if (Quantity.IsZero())
+                {
+                    Quantity = 1;
+                }
                 ProductPrice = cost / Quantity;
             }
 
@@ -304,9 +308,9 @@ namespace SplitTheBill.Infrastructure.Speech
 
         private IEnumerable<IPerson> GetAvailablePersons(string[] persons)
         {
-            // Every spoken word is scored against every event person, and the closest pairs are
-            // kept up to the number of words. The HashSet removes duplicate persons, so fewer
-            // persons than words can result. Distances of 1000 or more are discarded.
+            // Every spoken word is scored against every event person, and each word keeps its
+            // closest person. The HashSet removes duplicate persons, so fewer persons than words
+            // can result. Distances of 1000 or more are discarded.
             return new HashSet<IPerson>(_event.Persons.SelectMany(eventPerson =>
                 persons.Select(person => new
                 {
@@ -317,7 +321,8 @@ namespace SplitTheBill.Infrastructure.Speech
                 .Where(arg => arg.Distance < 1000)
                 .OrderBy(arg => arg.Distance)
                 .ToArray()
-                .Take(persons.Length)
+                .GroupBy(arg => arg.person)
+                .Select(group => group.First())
                 .Select(arg => arg.eventPerson));
         }
 

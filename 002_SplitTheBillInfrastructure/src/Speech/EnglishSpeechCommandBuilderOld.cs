@@ -174,11 +174,14 @@ namespace SplitTheBill.Infrastructure.Speech
                 return false;
             }
 
-            // The text after " for " is only digits or a dot, so "for 200" gives total 200 and a
-            // following name list yields total 0.
+            // Only digits or a dot after " for " are a total, so "for 200" gives total 200; a
+            // following name list is left in place for the persons step.
+            var quantityDigits = new string(command.Substring(sumStartIndex + SumText.Length).TakeWhile(x => char.IsDigit(x) || x == '.').ToArray());
+            if (quantityDigits.Length == 0)
+            {
+                return false;
+            }
             command = command.Substring(sumStartIndex + SumText.Length);
-
-            var quantityDigits = new string(command.TakeWhile(x => char.IsDigit(x) || x == '.').ToArray());
 
             TotalSum = TryParseDigit(quantityDigits);
 
@@ -270,14 +273,15 @@ namespace SplitTheBill.Infrastructure.Speech
         private IEnumerable<IPerson> GetAvailablePersons(string[] persons)
         {
             // Every heard word is scored against every participant; pairs with a different
-            // three-letter prefix get 1000 and are dropped. The best N pairs are kept for N words,
+            // three-letter prefix get 1000 and are dropped. Each word keeps its closest person,
             // and the set removes a person matched twice, so fewer people than words can result.
             var personsSet = new HashSet<IPerson>(
                 _event.Persons.SelectMany(eventPerson => persons.Select(person =>
                             new { person, eventPerson, Distance = LevenshteinAlgorithm.LevenshteinDistanceExtended(person, eventPerson.Name) }))
                         .Where(arg => arg.Distance < 1000)
                         .OrderBy(arg => arg.Distance)
-                        .Take(persons.Length)
+                        .GroupBy(arg => arg.person)
+                        .Select(group => group.First())
                         .ToArray()
                         .Select(arg => arg.eventPerson));
             return personsSet;

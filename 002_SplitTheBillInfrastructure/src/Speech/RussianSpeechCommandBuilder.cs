@@ -18,14 +18,14 @@ namespace SplitTheBill.Infrastructure.Speech
         /// <summary>
         /// Leading digits are the count, then a lazy product name, then an optional " за ", a bare
         /// number (a total cost) or " по " followed by the rest; the cost branch needs whitespace
-        /// on both sides of the number.
+        /// before the number and whitespace or the end of the phrase after it.
         /// </summary>
-        private const string CountProductCostAndOtherRusPattern = "^(?<count>[\\d,\\.]*)\\s*(?<product>.+?)((\\s*((?<for>\\s+за\\s+)|(?<cost>\\s+[\\d,\\.]+\\s+)|(?<by>\\s+по\\s+)\\s*))(?<end>.*))?$";
+        private const string CountProductCostAndOtherRusPattern = "^(?<count>[\\d,\\.]*)\\s*(?<product>.+?)((\\s*((?<for>\\s+за\\s+)|(?<cost>\\s+[\\d,\\.]+(\\s+|$))|(?<by>\\s+по\\s+)\\s*))(?<end>.*))?$";
         /// <summary>
         /// Re-splits the product text on "за", "для" or "кроме" to catch share words the first
-        /// pattern left inside the product; none of the keywords require surrounding spaces.
+        /// pattern left inside the product; the keywords must be whole words, not parts of one.
         /// </summary>
-        private const string ProductAndOtherRusPattern = "^(?<product>.+?)((((\\s*(?<for>за)\\s*)|(?<share_for>\\s*для\\s*)|(?<except>\\s*кроме\\s*)))(?<end>.*))?$";
+        private const string ProductAndOtherRusPattern = "^(?<product>.+?)((((\\s*\\b(?<for>за)\\b\\s*)|(?<share_for>\\s*\\bдля\\b\\s*)|(?<except>\\s*\\bкроме\\b\\s*)))(?<end>.*))?$";
         private const string ByOrForPriceAndOtherRusPattern = "(?<price>[\\d\\.,]*)\\s*(?<end>.*)$";
         /// <summary>
         /// Both groups are optional, so this always matches; when both words occur, "для" must come
@@ -127,8 +127,8 @@ namespace SplitTheBill.Infrastructure.Speech
 
             ProductName = TryGetProductName(productGroup, out var endTextformProductSearch);
             ProductName = TrySimplifyProductName(ProductName);
-            // Without a leading number the quantity is 1, which also keeps the division below from
-            // being by zero; an explicit "0" still gives quantity 0.
+            // Without a leading number the quantity is 1; an explicit "0" gives quantity 0, which
+            // a spoken cost turns into 1, as "за" does, so the division below is never by zero.
             Quantity = ParseDigitOrDefault(countText, 1);
             // Default unit price when the phrase names no cost; later branches may overwrite it.
             ProductPrice = 1;
@@ -141,6 +141,7 @@ namespace SplitTheBill.Infrastructure.Speech
                 var cost = ParseDigitOrDefault(costText, 0);
                 // A bare number after the product is a total, so the unit price is total over
                 // quantity: 2 and 300 give 150.
+                if (Quantity.IsZero()) Quantity = 1;
                 ProductPrice = cost / Quantity;
             }
             if (!string.IsNullOrEmpty(endText))
@@ -282,8 +283,8 @@ namespace SplitTheBill.Infrastructure.Speech
         }
 
         /// <summary>
-        /// Pairs every spoken word with every event person, keeps the closest pairs up to the word
-        /// count, and the set removes repeated people, so fewer people than words may come back.
+        /// Pairs every spoken word with every event person, keeps each word's closest person, and
+        /// the set removes repeated people, so fewer people than words may come back.
         /// </summary>
         private IEnumerable<IPerson> GetAvailablePersons(string[] persons)
         {
@@ -298,7 +299,8 @@ namespace SplitTheBill.Infrastructure.Speech
                                 }))
                     .Where(arg => arg.distance < 1000)
                     .OrderBy(arg => arg.distance)
-                    .Take(persons.Length)
+                    .GroupBy(arg => arg.person)
+                    .Select(group => group.First())
                     .ToArray()
                     .Select(arg => arg.eventPerson));
         }

@@ -227,7 +227,8 @@ namespace SplitTheBill.Infrastructure.Speech
                                 }))
                     .Where(arg => arg.distance < 1000)
                     .OrderBy(arg => arg.distance)
-                    .Take(persons.Length)
+                    .GroupBy(arg => arg.person)
+                    .Select(group => group.First())
                     .ToArray()
                     .Select(arg => arg.eventPerson));
         }

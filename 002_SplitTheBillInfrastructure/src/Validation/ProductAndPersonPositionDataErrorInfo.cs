@@ -61,10 +61,22 @@ namespace SplitTheBill.Infrastructure.Validation
                                                            });
         }
 
+        /// <summary>
+        /// A position that has left the map takes the message it copied to the product and the
+        /// person with it, after any check still queued; one still in the map keeps it for the
+        /// error info that replaces this one.
+        /// </summary>
         public override void Dispose()
         {
             _product.Updated -= OnProductUpdated;
             _productAndPersonPosition.Updated -= OnProductAndPersonPositionUpdated;
+            _invalidateTask = _invalidateTask.ContinueWith(task =>
+                                                           {
+                                                               if (!_check.ProductPositionMap.Positions.Contains(_productAndPersonPosition))
+                                                               {
+                                                                   SetErrorMessage(_quantityErrorKey, string.Empty);
+                                                               }
+                                                           });
         }
     }
 }

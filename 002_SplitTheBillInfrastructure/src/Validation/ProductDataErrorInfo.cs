@@ -75,6 +75,8 @@ namespace SplitTheBill.Infrastructure.Validation
             if (IsCurrentProduct(position))
             {
                 AddPositionDataErrorInfo(position);
+                // An explicit share of the new position counts in the sum of the parts.
+                InvalidateAsync();
             }
         }
 
