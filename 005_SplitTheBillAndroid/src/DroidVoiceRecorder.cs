@@ -31,7 +31,7 @@ namespace SplitTheBill.Android
 			// the task.
 			if (!args.IsSuccess)
 			{
-				_taskCompletionSource.TrySetResult(string.Empty);
+				_taskCompletionSource?.TrySetResult(string.Empty);
 				return;
 			}
 
@@ -39,8 +39,8 @@ namespace SplitTheBill.Android
 			// euro".
 			string result = args.Matches.Aggregate(string.Empty, (s, s1) => s + " " + s1);
 			// TrySetResult ignores results that arrive after CancelRecording has already completed
-			// the task.
-			_taskCompletionSource.TrySetResult(result);
+			// the task; a recorder that was never started has no task.
+			_taskCompletionSource?.TrySetResult(result);
 		}
 
 		public Task<string> StartRecordingAsync()

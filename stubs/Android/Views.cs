@@ -47,7 +47,8 @@ namespace Android.Views
     {
         Down = 0,
         Up = 1,
-        Move = 2
+        Move = 2,
+        Cancel = 3
     }
 
     public class MotionEvent

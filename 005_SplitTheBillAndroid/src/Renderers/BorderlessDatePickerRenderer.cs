@@ -38,6 +38,9 @@ namespace SplitTheBill.Android.Renderers
                 SetPadding(0, 0, 0, 0);
             }
 
+            // A detached renderer has no element to align.
+            if (e.NewElement == null)
+                return;
             // This cast assumes the element is always a BorderlessDatePicker, which holds because
             // the renderer is exported only for that type.
             var extendedDatePickerTimePicker = (BorderlessDatePicker) e.NewElement;

@@ -36,6 +36,9 @@ namespace SplitTheBill.Android.Renderers
 				SetPadding(0, 0, 0, 0);
 			}
 
+            // A detached renderer has no element to align.
+            if (e.NewElement == null)
+                return;
             // The cast relies on the renderer being exported only for BorderlessPicker.
             var extendedDatePickerTimePicker = (BorderlessPicker)e.NewElement;
 

@@ -8,8 +8,8 @@ using Xamarin.Forms.Platform.Android;
 namespace SplitTheBill.Android.Renderers
 {
     /// <summary>
-    /// Replaces the renderer for every Button. It adds a press-scale animation and runs the command
-    /// on touch-up.
+    /// Replaces the renderer for every Button. It adds a press-scale animation and sends the click
+    /// (the command and Clicked) on touch-up.
     /// </summary>
     public class CustomButtonRenderer : Xamarin.Forms.Platform.Android.AppCompat.ButtonRenderer
     {
@@ -42,9 +42,13 @@ namespace SplitTheBill.Android.Renderers
             else if (touchEventArgs.Event.Action == MotionEventActions.Up)
             {
                 Element.ScaleTo(1, 50, Easing.CubicIn);
-                // The command runs here on touch-up, so it fires even when the finger is lifted
-                // outside the button.
-                Element.Command?.Execute(Element.CommandParameter);
+                // The touch is handled here, so the native click never comes: the click is sent on
+                // touch-up, even when the finger is lifted outside the button.
+                Element.SendClicked();
+            }
+            else if (touchEventArgs.Event.Action == MotionEventActions.Cancel)
+            {
+                Element.ScaleTo(1, 50, Easing.CubicIn);
             }
         }
 

@@ -54,8 +54,8 @@ namespace SplitTheBill.Android.Renderers
                 return;
             }
 
-            // TextAlignment is centred, so the gravity set next decides where the text sits.
-            Control.TextAlignment = global::Android.Views.TextAlignment.Center;
+            // TextAlignment follows the gravity, so the gravity set next decides where the text sits.
+            Control.TextAlignment = global::Android.Views.TextAlignment.Gravity;
             // The two gravities are combined. For example, Start with End gives Top | End.
             Control.Gravity = element.VerticalContentAlignment.ToDroidVerticalGravity() | element.HorizontalContentAlignment.ToDroidHorizontalGravity();
         }

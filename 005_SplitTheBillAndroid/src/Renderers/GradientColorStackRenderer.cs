@@ -61,7 +61,7 @@ namespace SplitTheBill.Android.Renderers
         }
 
         /// <summary>
-        /// Colours and positions are copied once when the element attaches. Only a size change
+        /// Colours and positions are copied when an element attaches. Only a size change
         /// triggers a redraw, so later property changes are not picked up here.
         /// </summary>
         protected override void OnElementChanged(ElementChangedEventArgs<StackLayout> e)
@@ -73,8 +73,8 @@ namespace SplitTheBill.Android.Renderers
                 e.OldElement.SizeChanged -= OnSizeChanged;
             }
 
-            // The handler is wired only on the first attach, and only when an element is present.
-            if (e.OldElement != null || Element == null)
+            // The handler is wired for each new element, and only when an element is present.
+            if (Element == null)
                 return;
 
             try
