@@ -15,15 +15,16 @@ namespace SplitTheBill.Domain.Calculated
         
         public IDebtMap GetDebtMap()
         {
-            // Creditors have negative TotalDebt (paid more than their share); ascending order puts
-            // the largest creditor first.
+            // TotalDebt is spent minus share, so these "creditors" paid less than their share and
+            // owe money; ascending order puts the largest one first.
             var creditors = _event
                 .Persons
                 .Where(result => result.TotalDebt < 0)
                 .OrderBy(result => result.TotalDebt)
                 .Select(item => new PersonDebtInfo(item))
                 .ToArray();
-            // Debtors have positive TotalDebt; descending order settles the largest debtor first.
+            // These "debtors" paid more than their share and are owed; descending order settles the
+            // largest one first.
             var debtors = _event
                 .Persons
                 .Where(result => result.TotalDebt > 0)
@@ -102,8 +103,7 @@ namespace SplitTheBill.Domain.Calculated
                     Debt = 0;
                 }
 
-                // Money flows from the creditor's side entry to the debtor's person as recorded in
-                // the item.
+                // The person who owes (fromPerson) pays the person who paid more (this one).
                 var mapItem = new DebtMapItem(fromPerson.Person.Person, Person.Person, transferSum);
                 return mapItem;
             }
