@@ -70,6 +70,23 @@ namespace SplitTheBill.Tests
             Looper.MainLooper.RunUntilQuiet();
         }
 
+        /// <summary>
+        /// On the open bill: a product at the price, paid by Ann, then back to the list.
+        /// </summary>
+        internal static void AddProductPaidByAnn(string price, string name = null)
+        {
+            Tap("add.png");
+            if (name != null)
+            {
+                Type("\"Product name\"", name);
+            }
+            Type("Price per item", price);
+            Tap("Who paid");
+            Tap("switch", below: "row: Ann");
+            Tap("()", below: "Paid");
+            Tap("back.png");
+        }
+
         [Fact]
         public void FirstLaunchShowsWelcomeAndDemosThenHomeWithTheStoredEvents()
         {
@@ -99,12 +116,7 @@ namespace SplitTheBill.Tests
             Tap("row: New event");
             Assert.False(Shows("row: Ann |"));
             Tap("row: Bill name");
-            Tap("add.png");
-            Type("Price per item", "8");
-            Tap("Who paid");
-            Tap("switch", below: "row: Ann");
-            Tap("()", below: "Paid");
-            Tap("back.png");
+            AddProductPaidByAnn("8");
             Assert.True(Shows("row: Ann | 4.00"), Screen.ToString());
             Back();
 
@@ -165,12 +177,7 @@ namespace SplitTheBill.Tests
             Tap("<Next>");
             Assert.True(Shows("AddChecksStepView"));
             Tap("row: Bill name");
-            Tap("add.png");
-            Type("Price per item", "5");
-            Tap("Who paid");
-            Tap("switch", below: "row: Ann");
-            Tap("()", below: "Paid");
-            Tap("back.png");
+            AddProductPaidByAnn("5");
             Assert.True(Shows("row: Bill name | 5.00"), Screen.ToString());
             Tap("  Delete");
             Assert.False(Shows("row: Bill name"));
@@ -178,13 +185,7 @@ namespace SplitTheBill.Tests
             Assert.True(Shows("AddChecksStepView"), Screen.ToString());
             Tap("<Add bill>");
             Assert.True(Shows("EditCheckPage"));
-            Tap("add.png");
-            Type("\"Product name\"", "Pizza");
-            Type("Price per item", "30");
-            Tap("Who paid");
-            Tap("switch", below: "row: Ann");
-            Tap("()", below: "Paid");
-            Tap("back.png");
+            AddProductPaidByAnn("30", "Pizza");
             Tap("<Yes>");
             Assert.True(Shows("row: Bill name | 30.00"), Screen.ToString());
             Tap("<Next>");
@@ -204,12 +205,7 @@ namespace SplitTheBill.Tests
             Type("Name: ", "Ann");
             Tap("<Next>");
             Tap("row: Bill name");
-            Tap("add.png");
-            Type("Price per item", "20");
-            Tap("Who paid");
-            Tap("switch", below: "row: Ann");
-            Tap("()", below: "Paid");
-            Tap("back.png");
+            AddProductPaidByAnn("20");
             Tap("<Next>");
             Tap("<Close>");
             Assert.True(Shows("row: New event"), Screen.ToString());
